@@ -2,7 +2,6 @@
 using SERP.BaseFeedback.Business;
 using SERP.BaseService.Entities;
 using SERP.Framework.Common;
-using SERP.Framework.MvcModules;
 using SERP.PortalModules.Base.Business;
 
 using Mapster;
@@ -37,7 +36,7 @@ namespace SERP.BaseFeedback.Business
     public class FeedbackService(IConfiguration configuration) : IFeedbackService
     {
         public Task<FeedbackEntity?> FindAsync(Guid appId, Guid id) =>
-            Task.FromResult(configuration.GetSection("Feedback").Get<List<FeedbackEntity>>()?
+            Task.FromResult(configuration.GetSection("Feedback").Get<FeedbackEntity[]>()?
                 .FirstOrDefault(f => f.AppId == appId && f.Id == id));
     }
 }

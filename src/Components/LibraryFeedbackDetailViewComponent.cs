@@ -35,7 +35,7 @@ public class LibraryFeedbackDetailViewComponent : BaseModuleComponent
 
         var id = HttpContext.Request.Query["id"];
         var feedback = await _feedbackService.FindAsync(_tenantSetting.RootAppId,
-            Guid.Parse(id));
+            Guid.TryParse(id, out var feedbackId) ? feedbackId : default);
 
         var resultModel = new FeedbackDetailViewModel
         {
